@@ -71,7 +71,7 @@ namespace IAStorHSBSDashboardUI
             // MenuVisible is computed on each read, so bindings only refresh when one of these
             // helper properties is reported as changed.
             if (e.PropertyName == "CanCreateVolume" ||
-                e.PropertyName == "CanAccelerate")
+                e.PropertyName == "CanSupportNVCaching")
             {
                 OnPropertyChanged("MenuVisible");
             }

@@ -79,7 +79,7 @@ namespace IAStorHSBSDashboardUI
             // Only these property names trigger a re-evaluation. Any other helper change leaves
             // MenuVisible as last computed.
             if ((string.Compare(e.PropertyName, "CanChangeEmailSettings") == 0) ||
-                (string.Compare(e.PropertyName, "CanTuneVolumeCacheSettings") == 0) ||
+                (string.Compare(e.PropertyName, "CanTuneVolumeCacheSize") == 0) ||
                 (string.Compare(e.PropertyName, "CanSupportNVCaching") == 0))
             {
                 // Raising the change makes bindings re-read MenuVisible, so menu entries appear or

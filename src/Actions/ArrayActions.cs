@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using IAStorHSBSDashboardUI.Pages.Dialogs;
 
 using IAStorUtil;
+using StorageAction = IAStorUtil.StorageAction;
 using IAStorUIHelper;
 
 namespace IAStorHSBSDashboardUI.Actions

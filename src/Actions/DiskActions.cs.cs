@@ -3,7 +3,7 @@ using System.Windows;
 using IAStorHSBSDashboardUI.Pages;
 using System.Windows.Controls.Primitives;
 using IAStorUtil;
-using IAStorIcons;
+using StorageAction = IAStorUtil.StorageAction;
 using IAStorUIHelper;
 
 namespace IAStorHSBSDashboardUI.Actions

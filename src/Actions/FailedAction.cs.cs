@@ -3,7 +3,6 @@ using System.Windows;
 using IAStorHSBSDashboardUI.Pages;
 using System.Windows.Controls.Primitives;
 using IAStorUtil;
-using IAStorIcons;
 using IAStorUIHelper;
 
 namespace IAStorHSBSDashboardUI.Actions
@@ -16,7 +15,7 @@ namespace IAStorHSBSDashboardUI.Actions
         /// <summary>
         /// this action covers the case where everything fails
         /// </summary>
-        public static void FailedActionMessage(string helpLink)
+        public static void FailedActionMessage(string helpLink = null)
         {
             // An empty or null help link falls back to the general software-troubleshooting page.
             string helpPage = helpLink;

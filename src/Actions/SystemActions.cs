@@ -3,6 +3,7 @@ using System.Windows.Controls;
 
 using IAStorUIHelper;
 using IAStorUtil;
+using StorageAction = IAStorUtil.StorageAction;
 
 using IAStorHSBSDashboardUI.Pages.Dialogs;
 

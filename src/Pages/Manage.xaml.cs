@@ -1,6 +1,4 @@
 using IAStorHSBSDashboardUI.Templates;
-using Intel.RST.HSBS.VisualDesign.Utilities;
-using Microsoft.WindowsServerSolutions.Administration.UserInterface;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -17,7 +17,6 @@ using IAStorUIHelper;
 using IAStorUtil;
 using IAStorUtil.Events;
 using IAStorUtil.StorageAction;
-using IAStorUtil.StrManip;
 using Microsoft.WindowsServerSolutions.Administration.ObjectModel;
 
 namespace IAStorHSBSDashboardUI.Pages

@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using System.Windows;
-using IAStorIcons;
 using IAStorUIHelper;
 using System.Windows.Data;
 using System.Collections.ObjectModel;

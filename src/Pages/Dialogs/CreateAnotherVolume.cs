@@ -9,6 +9,7 @@ using IAStorHSBSDashboardUI.Actions;
 
 using IAStorUIHelper;
 using IAStorUtil;
+using StorageAction = IAStorUtil.StorageAction;
 using System.Windows.Media;
 using IntelVisualDesign;
 

@@ -1,6 +1,7 @@
 using System.Windows;
 
 using IAStorUIHelper;
+using CreateVolume = IAStorUIHelper.CreateVolume;
 
 namespace IAStorHSBSDashboardUI.Pages.Dialogs
 {
