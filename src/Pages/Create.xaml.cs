@@ -83,7 +83,7 @@ namespace IAStorHSBSDashboardUI.Pages
             BaseAction action = data.CreateAction();
             if (UIHelper.TheHelper.ApplyAction(ref action))
             {
-                this.NavigationService.Navigate(new Uri("Status.xaml", UriKind.Relative));
+                this.NavigationService.Navigate(new Uri("pack://application:,,,/Intel.RST.HSBS.Dashboard;component/Pages/Status.xaml"));
             }
             else if (action.Error == SdiError.StorInvalidStripeSize)
             {

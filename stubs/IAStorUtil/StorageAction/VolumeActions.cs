@@ -310,15 +310,13 @@ namespace IAStorUtil.StorageAction
                 return SdiError.StorInvalidStripeSize;
             }
 
-            long perDisk = SystemData.PerDiskMB(volume, array.Disks.Count);
-            if (sizeToMaximum)
-            {
-                perDisk = disks.Min(d => d.SizeMB) -
-                          system.ArrayVolumes(array).Where(v => v != volume).Sum(v => SystemData.PerDiskMB(v, array.Disks.Count));
-            }
+            // The space each disk has for this volume, and the space the volume takes on each disk.
+            long free = disks.Min(d => d.SizeMB) -
+                        system.ArrayVolumes(array).Where(v => v != volume).Sum(v => SystemData.PerDiskMB(v, array.Disks.Count));
+            long perDisk = sizeToMaximum ? free : SystemData.PerDiskMB(volume, array.Disks.Count);
             long size = perDisk * RaidLevelTable.DataDisks(RaidLevel, disks.Count);
             bool changed = renamed || added.Count > 0 || RaidLevel != volume.RaidLevel || stripSize != volume.StripSize;
-            if (size < volume.SizeMB || (!changed && size == volume.SizeMB))
+            if (perDisk > free || size < volume.SizeMB || (!changed && size == volume.SizeMB))
             {
                 return SdiError.StorInvalidRequest;
             }
@@ -333,8 +331,9 @@ namespace IAStorUtil.StorageAction
     }
 
     /// <summary>
-    /// Creates a new array of the given disks and a volume on it. The source disk keeps its data;
-    /// the others are cleared.
+    /// Creates a volume on the given disks: on a new array of available disks, whose source disk
+    /// keeps its data while the others are cleared, or on the free space of the array that the
+    /// disks make up.
     /// </summary>
     public class VolumeCreate : BaseAction
     {
@@ -374,8 +373,12 @@ namespace IAStorUtil.StorageAction
             {
                 return SdiError.StorInvalidParameter;
             }
-            if (level == null || !level.AllowsDiskCount(disks.Count) || disks.Any(d => !d.Available) ||
-                disks.Any(d => d.SystemDisk && d.Id != SourceDisk) || system.VolumeNameError(VolumeName, null) != null)
+            ArrayTable array = disks.Count == 0 ? null : system.FindArray(disks[0].ArrayId);
+            bool onArray = array != null && array.Disks.Count == disks.Count && disks.All(d => d.ArrayId == array.Id) &&
+                           system.ArrayVolumes(array).All(v => v.RaidLevel != RaidType.Recovery) && RaidLevel != RaidType.Recovery;
+            bool onNewArray = disks.All(d => d.Available && (!d.SystemDisk || d.Id == SourceDisk));
+            if (level == null || !level.AllowsDiskCount(disks.Count) || !(onArray || onNewArray) ||
+                system.VolumeNameError(VolumeName, null) != null)
             {
                 return SdiError.StorInvalidRequest;
             }
@@ -383,8 +386,9 @@ namespace IAStorUtil.StorageAction
             {
                 return SdiError.StorInvalidStripeSize;
             }
-            long maximum = disks.Min(d => d.SizeMB) * RaidLevelTable.DataDisks(RaidLevel, disks.Count);
-            if (Size < 0 || Size > maximum)
+            long perDisk = onArray ? system.FreePerDiskMB(array) : disks.Min(d => d.SizeMB);
+            long maximum = perDisk * RaidLevelTable.DataDisks(RaidLevel, disks.Count);
+            if (maximum <= 0 || Size < 0 || Size > maximum)
             {
                 return SdiError.StorInvalidRequest;
             }
@@ -393,12 +397,16 @@ namespace IAStorUtil.StorageAction
                 return SdiError.StorSuccess;
             }
 
-            ArrayTable array = new ArrayTable
+            if (!onArray)
             {
-                Id = SystemData.NextFree("Array{0}", system.Arrays.Select(a => a.Id)),
-                ArrayName = SystemData.NextFree("Array_{0:0000}", system.Arrays.Select(a => a.ArrayName)),
-                Disks = ids
-            };
+                array = new ArrayTable
+                {
+                    Id = SystemData.NextFree("Array{0}", system.Arrays.Select(a => a.Id)),
+                    ArrayName = SystemData.NextFree("Array_{0:0000}", system.Arrays.Select(a => a.ArrayName)),
+                    Disks = ids
+                };
+                system.Arrays.Add(array);
+            }
             VolumeTable volume = new VolumeTable
             {
                 Id = SystemData.NextFree("Volume{0}", system.Volumes.Select(v => v.Id)),
@@ -416,7 +424,6 @@ namespace IAStorUtil.StorageAction
                 volume.RecoveryDisk = ids.First(id => id != volume.MasterDisk);
                 volume.OnRequestMode = OnRequest;
             }
-            system.Arrays.Add(array);
             system.Volumes.Add(volume);
             return SdiError.StorSuccess;
         }
