@@ -37,7 +37,7 @@ namespace IAStorHSBSDashboardUI.Pages
             data.PropertyChanged += new PropertyChangedEventHandler(Data_PropertyChanged);
 
             // The name box binds the view, which writes a valid name to data.VolumeName.
-            NewVolumeNameView = new ValidatedTextView(data, "VolumeName", ValidateVolumeName);
+            NewVolumeNameView = new ValidatedTextView(data, "VolumeName", IAStorUIHelper.CreateVolume.ProposedVolume.ValidateVolumeName);
             NewVolumeNameView.PropertyChanged += new PropertyChangedEventHandler(NewVolumeNameView_PropertyChanged);
             VolumeNameGrid.DataContext = NewVolumeNameView;
 
@@ -98,19 +98,6 @@ namespace IAStorHSBSDashboardUI.Pages
         #endregion Event Handlers
 
         #region Helper Methods
-
-        /// <summary>
-        /// Validate the volume name entered by the user.
-        /// </summary>
-        private void ValidateVolumeName(string value, ValidateResult result)
-        {
-            // A null or empty message from the shared validator means the name is accepted.
-            string ret = UIVolumeTable.ValidateVolumeName(value, null);
-            if (!String.IsNullOrEmpty(ret))
-            {
-                result.SetError(ret);
-            }
-        }
 
         /// <summary>
         /// Create is enabled only when the chosen type can be built from the chosen disks and the
