@@ -45,13 +45,19 @@ namespace IAStorHSBSDashboardUI
                 }
                 catch (InvalidOperationException)
                 {
-                    // If the service cannot be queried or started, the constructor returns early,
-                    // so InitializeComponent never runs and Helper stays null.
-                    return;
+                    // If the service cannot be queried or started, the user is asked to wait for
+                    // it; when that is abandoned, InitializeComponent never runs and Helper stays null.
+                    if (waitForService())
+                    {
+                        return;
+                    }
                 }
                 catch (System.ComponentModel.Win32Exception)
                 {
-                    return;
+                    if (waitForService())
+                    {
+                        return;
+                    }
                 }
             }
 
