@@ -61,9 +61,10 @@ namespace IAStorHSBSDashboardUI.Pages
 
             DataContext = mTrayView;
 
-            // Settings changes arrive from the service connection, and the handler below marshals
-            // the work back through the Dispatcher.
-            IAStorUtil.Remoting.ServiceConnection.EventSink.UserSettingsChanged += new EventHandler<UserSettingsEventArgs>(EventSink_UserSettingsChanged);
+            // Settings changes arrive from the service connection while the page is shown, and the
+            // handler below marshals the work back through the Dispatcher.
+            Loaded += delegate { IAStorUtil.Remoting.ServiceConnection.EventSink.UserSettingsChanged += new EventHandler<UserSettingsEventArgs>(EventSink_UserSettingsChanged); };
+            Unloaded += delegate { IAStorUtil.Remoting.ServiceConnection.EventSink.UserSettingsChanged -= new EventHandler<UserSettingsEventArgs>(EventSink_UserSettingsChanged); };
             mTrayView.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(mTrayView_PropertyChanged);
 
         }

@@ -122,6 +122,7 @@ namespace IAStorHSBSDashboardUI.Pages
                     // The selected item is marked current before navigating so the Manage page
                     // opens on it; a parameter that is not a BaseUITable still navigates, with
                     // nothing marked.
+                    StatusGraphicHelpers.UnselectAllItems(StatusGraphic);
                     obj.IsCurrent = true;
                 }
 
