@@ -9,7 +9,7 @@ using IAStorUtil.StorageAction;
 namespace IAStorUIHelper.CreateVolume
 {
     /// <summary>
-    /// Creates a volume of the given level from the available disks, the system disk first.
+    /// Creates a volume of the given level from the available disks, the system disk first, then the largest.
     /// </summary>
     public class SimpleVolumeCreator
     {
@@ -63,11 +63,11 @@ namespace IAStorUIHelper.CreateVolume
         }
 
         /// <summary>
-        /// The available disks the volume takes, the system disk first, as many as the level allows.
+        /// The available disks the volume takes, the system disk first, then the largest, as many as the level allows.
         /// </summary>
         private List<DiskTable> Disks()
         {
-            IEnumerable<DiskTable> disks = UIHelper.TheHelper.AvailableDisks.Select(d => d.Disk).OrderBy(d => !d.SystemDisk);
+            IEnumerable<DiskTable> disks = UIHelper.TheHelper.AvailableDisks.Select(d => d.Disk).OrderBy(d => !d.SystemDisk).ThenByDescending(d => d.SizeMB);
             RaidLevelTable level = Level;
             return (level != null && level.MaxDisks > 0 ? disks.Take(level.MaxDisks) : disks).ToList();
         }

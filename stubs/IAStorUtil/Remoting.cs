@@ -120,6 +120,11 @@ namespace IAStorUtil.Remoting
         {
             lock (serviceLock)
             {
+                if (action is SystemRescan)
+                {
+                    // a rescan reads the storage description anew
+                    system = null;
+                }
                 if (!Connected())
                 {
                     action.Error = SdiError.StorUnknownEventErrorFail;

@@ -43,7 +43,9 @@ namespace IAStorUtil.StorageAction
 
         internal override SdiError Apply(SystemData system, VolumeTable volume)
         {
-            if (volume.State == VolumeState.Normal)
+            ArrayTable array = system.FindArray(volume.ArrayId);
+            RaidLevelTable level = system.GetRaidLevelByRaidType(volume.RaidLevel);
+            if (volume.State == VolumeState.Normal || array == null || (level != null && array.Disks.Count < level.MinDisks))
             {
                 return SdiError.StorInvalidRequest;
             }
@@ -299,6 +301,7 @@ namespace IAStorUtil.StorageAction
             List<DiskTable> disks = system.ArrayDisks(array).Concat(added).ToList();
             bool renamed = VolumeName != volume.VolumeName;
             if (level == null || !level.AllowsDiskCount(disks.Count) || added.Any(d => !d.Available || d.SystemDisk) ||
+                system.ArrayVolumes(array).Any(v => v != volume && system.GetRaidLevelByRaidType(v.RaidLevel)?.AllowsDiskCount(disks.Count) == false) ||
                 (RaidLevel == RaidType.Recovery) != (volume.RaidLevel == RaidType.Recovery) ||
                 (renamed && system.VolumeNameError(VolumeName, volume.VolumeName) != null))
             {
@@ -315,8 +318,7 @@ namespace IAStorUtil.StorageAction
                         system.ArrayVolumes(array).Where(v => v != volume).Sum(v => SystemData.PerDiskMB(v, array.Disks.Count));
             long perDisk = sizeToMaximum ? free : SystemData.PerDiskMB(volume, array.Disks.Count);
             long size = perDisk * RaidLevelTable.DataDisks(RaidLevel, disks.Count);
-            bool changed = renamed || added.Count > 0 || RaidLevel != volume.RaidLevel || stripSize != volume.StripSize;
-            if (perDisk > free || size < volume.SizeMB || (!changed && size == volume.SizeMB))
+            if (perDisk > free || size < volume.SizeMB)
             {
                 return SdiError.StorInvalidRequest;
             }
@@ -388,7 +390,8 @@ namespace IAStorUtil.StorageAction
             }
             long perDisk = onArray ? system.FreePerDiskMB(array) : disks.Min(d => d.SizeMB);
             long maximum = perDisk * RaidLevelTable.DataDisks(RaidLevel, disks.Count);
-            if (maximum <= 0 || Size < 0 || Size > maximum)
+            DiskTable source = system.FindDisk(SourceDisk);
+            if (maximum <= 0 || Size < 0 || Size > maximum || (source != null && (Size == 0 ? maximum : Size) < source.SizeMB))
             {
                 return SdiError.StorInvalidRequest;
             }
