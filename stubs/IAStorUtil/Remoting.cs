@@ -123,7 +123,7 @@ namespace IAStorUtil.Remoting
                 if (action is SystemRescan)
                 {
                     // a rescan reads the storage description anew
-                    system = null;
+                    Close();
                 }
                 if (!Connected())
                 {

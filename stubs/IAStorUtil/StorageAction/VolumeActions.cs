@@ -390,8 +390,9 @@ namespace IAStorUtil.StorageAction
             }
             long perDisk = onArray ? system.FreePerDiskMB(array) : disks.Min(d => d.SizeMB);
             long maximum = perDisk * RaidLevelTable.DataDisks(RaidLevel, disks.Count);
+            long size = Size == 0 ? maximum : Size;
             DiskTable source = system.FindDisk(SourceDisk);
-            if (maximum <= 0 || Size < 0 || Size > maximum || (source != null && (Size == 0 ? maximum : Size) < source.SizeMB))
+            if (maximum <= 0 || Size < 0 || Size > maximum || (source != null && size < source.SizeMB))
             {
                 return SdiError.StorInvalidRequest;
             }
@@ -416,7 +417,7 @@ namespace IAStorUtil.StorageAction
                 ArrayId = array.Id,
                 VolumeName = VolumeName,
                 RaidLevel = RaidLevel,
-                SizeMB = Size == 0 ? maximum : Size,
+                SizeMB = size,
                 StripSize = level.Striped ? StripSize : 0,
                 Initialized = RaidLevel != RaidType.RAID5,
                 ReadCache = CacheReadPolicy.ReadCacheEnabled
