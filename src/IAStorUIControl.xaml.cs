@@ -41,6 +41,8 @@ namespace IAStorHSBSDashboardUI
                     if (sc.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
                     {
                         sc.Start();
+                        // Start only asks for the service; the helper needs it running.
+                        sc.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, new TimeSpan(0, 0, serviceStartTimeout));
                     }
                 }
                 catch (InvalidOperationException)
@@ -58,6 +60,18 @@ namespace IAStorHSBSDashboardUI
                     {
                         return;
                     }
+                }
+                catch (System.ServiceProcess.TimeoutException)
+                {
+                    // A service still starting after the timeout is waited for in the same way.
+                    if (waitForService())
+                    {
+                        return;
+                    }
+                }
+                finally
+                {
+                    sc.Dispose();
                 }
             }
 
@@ -139,6 +153,7 @@ namespace IAStorHSBSDashboardUI
                     if (sc.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
                     {
                         sc.Start();
+                        sc.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, new TimeSpan(0, 0, serviceStartTimeout));
                     }
                     else
                     {
@@ -161,6 +176,17 @@ namespace IAStorHSBSDashboardUI
                     {
                         return;
                     }
+                }
+                catch (System.ServiceProcess.TimeoutException)
+                {
+                    if (waitForService())
+                    {
+                        return;
+                    }
+                }
+                finally
+                {
+                    sc.Dispose();
                 }
             }
         }
@@ -409,6 +435,7 @@ namespace IAStorHSBSDashboardUI
             set { createpageok = value; }
         }
 
+        private const int serviceStartTimeout = 30;
         private string preferenceFile = "MainWindowSettings.xml";
         private bool createpageok = false;
     }

@@ -131,11 +131,25 @@ namespace IAStorHSBSDashboardUI.Pages
 
         private void Arrays_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Every array in the collection is subscribed again on each change, so an array
-            // present before the change receives one more handler each time.
+            // Every array in the collection is subscribed on each change; the handler is removed
+            // first, so an array present before the change keeps a single handler.
             foreach (UIArrayTable array in Helper.Arrays)
             {
+                array.PropertyChanged -= new PropertyChangedEventHandler(Array_PropertyChanged);
                 array.PropertyChanged += new PropertyChangedEventHandler(Array_PropertyChanged);
+            }
+        }
+
+        /// <summary>
+        /// The helper outlives the page, so the handlers that Loaded added are released here;
+        /// Loaded adds them again when the page comes back.
+        /// </summary>
+        void ManagePage_Unloaded(object sender, RoutedEventArgs e)
+        {
+            Helper.Arrays.CollectionChanged -= new NotifyCollectionChangedEventHandler(Arrays_CollectionChanged);
+            foreach (UIArrayTable array in Helper.Arrays)
+            {
+                array.PropertyChanged -= new PropertyChangedEventHandler(Array_PropertyChanged);
             }
         }
 

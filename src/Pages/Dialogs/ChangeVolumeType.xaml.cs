@@ -68,9 +68,9 @@ namespace IAStorHSBSDashboardUI.Pages.Dialogs {
             // unresponsive until it returns.
             IAStorUtil.StorageAction.SdiError result = mChangeVolumeTypeData.ChangeType();      // call the change volume type action
             switch ( result ) {
-                // A weak password gets its own message text; every other failure code falls to the
-                // generic message in default.
-                case IAStorUtil.StorageAction.SdiError.SDI_E_WEAK_PASSWORD:
+                // An invalid strip size gets its own message text; every other failure code falls to
+                // the generic message in default.
+                case IAStorUtil.StorageAction.SdiError.StorInvalidStripeSize:
                     Actions.FailedAction.FailedActionMessage( null, IAStorUI.U_10_0_3 );
                     break;
 

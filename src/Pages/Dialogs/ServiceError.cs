@@ -50,6 +50,18 @@ namespace IAStorHSBSDashboardUI.Pages.Dialogs
 
 
         /// <summary>
+        /// Callback for when the window is closed, by a button or by the system close command.
+        /// </summary>
+        /// <param name="sender">object sourcing the event</param>
+        /// <param name="e">event arguments</param>
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            // A closed window must not be pinged for, nor have its DialogResult set by a tick.
+            this.timer.IsEnabled = false;
+        }
+
+
+        /// <summary>
         /// Callback for when the timer ticks.
         /// </summary>
         /// <param name="sender">object sourcing the event</param>
