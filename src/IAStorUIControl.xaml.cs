@@ -285,8 +285,7 @@ namespace IAStorHSBSDashboardUI
                     IAStorHSBSDashboardUI.Pages.BasePage;
             if (basePage != null)
             {
-                bool result = basePage.CanChangePage();
-                if (!result)
+                if (!basePage.CanChangePage())
                 {
                     // Cancelling here stops the frame from navigating, not just the menu update.
                     e.Cancel = true;

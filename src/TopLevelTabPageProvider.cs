@@ -51,10 +51,7 @@ namespace IAStorHSBSDashboardUI
       try
       {
           Intel.RST.HSBS.Common.EventLogger.Instance.LogEventMessage("TopLevelTabPageProvider CreatePages() Called", EventLogEntryType.Information, 200);
-          Object page = new SubTabPage();
-
-          Object[] createdPages = new Object[] { page };
-          pages = createdPages;
+          pages = new Object[] { new SubTabPage() };
 
           return pages;
        }

@@ -38,10 +38,8 @@ namespace IAStorHSBSDashboardUI.Actions
           // cache setting untouched.
           if (popup.Result == SimplePopupResult.Yes)
           {
-            StorageAction.ArrayEnableWriteCache action = new StorageAction.ArrayEnableWriteCache(selectedArray.Array.Id);
-            // ApplyAction takes a BaseAction by ref, so the derived action has to be held in a
-            // base-typed local first.
-            StorageAction.BaseAction baseAction = action;
+            // ApplyAction takes a BaseAction by ref, so the action is held in a base-typed local.
+            StorageAction.BaseAction baseAction = new StorageAction.ArrayEnableWriteCache(selectedArray.Array.Id);
             if (!UIHelper.TheHelper.ApplyAction(ref baseAction))
             {
               FailedAction.FailedActionMessage();
@@ -70,12 +68,8 @@ namespace IAStorHSBSDashboardUI.Actions
           popup.ShowDialog();
           if (popup.Result == SimplePopupResult.Yes)
           {
-            StorageAction.ArrayDisableWriteCache action = new StorageAction.ArrayDisableWriteCache(selectedArray.Array.Id);
-            StorageAction.BaseAction baseAction = action;
-
-            UIHelper thehelper = UIHelper.TheHelper;
-            bool ok = thehelper.ApplyAction(ref baseAction);
-            if (!ok)
+            StorageAction.BaseAction baseAction = new StorageAction.ArrayDisableWriteCache(selectedArray.Array.Id);
+            if (!UIHelper.TheHelper.ApplyAction(ref baseAction))
             {
               FailedAction.FailedActionMessage();
             }

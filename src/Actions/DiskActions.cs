@@ -43,8 +43,7 @@ namespace IAStorHSBSDashboardUI.Actions
                 UIDiskTable diskTable = control.DataContext as UIDiskTable;
                 if (null != diskTable)
                 {
-                    StorageAction.DiskResetSmart a = new StorageAction.DiskResetSmart(diskTable.Disk.Id);
-                    StorageAction.BaseAction action = a;
+                    StorageAction.BaseAction action = new StorageAction.DiskResetSmart(diskTable.Disk.Id);
                     if (!UIHelper.TheHelper.ApplyAction(ref action))
                     {
                         FailedAction.FailedActionMessage(null);
@@ -64,8 +63,7 @@ namespace IAStorHSBSDashboardUI.Actions
                 UIDiskTable diskTable = control.DataContext as UIDiskTable;
                 if (null != diskTable)
                 {
-                    StorageAction.DiskMarkAsNormal a = new StorageAction.DiskMarkAsNormal(diskTable.Disk.Id);
-                    StorageAction.BaseAction action = a;
+                    StorageAction.BaseAction action = new StorageAction.DiskMarkAsNormal(diskTable.Disk.Id);
                     if (!UIHelper.TheHelper.ApplyAction(ref action))
                     {
                         FailedAction.FailedActionMessage(null);
@@ -97,8 +95,7 @@ namespace IAStorHSBSDashboardUI.Actions
                     {
                         // This sends the same DiskReset action as ResetDiskToAvailable; the only
                         // difference is the confirmation prompt.
-                        StorageAction.DiskReset a = new StorageAction.DiskReset(diskTable.Disk.Id);
-                        StorageAction.BaseAction action = a;
+                        StorageAction.BaseAction action = new StorageAction.DiskReset(diskTable.Disk.Id);
                         if (!UIHelper.TheHelper.ApplyAction(ref action))
                         {
                             FailedAction.FailedActionMessage(null);
@@ -123,8 +120,7 @@ namespace IAStorHSBSDashboardUI.Actions
                     // port's Id rather than the disk's.
                     if (null != diskTable.Port.Port)
                     {
-                        StorageAction.PortLocate p = new StorageAction.PortLocate(diskTable.Port.Port.Id);
-                        StorageAction.BaseAction action = p;
+                        StorageAction.BaseAction action = new StorageAction.PortLocate(diskTable.Port.Port.Id);
                         if (!UIHelper.TheHelper.ApplyAction(ref action))
                         {
                             FailedAction.FailedActionMessage(null);
@@ -155,8 +151,7 @@ namespace IAStorHSBSDashboardUI.Actions
 
                     if (popup.Result == IAStorHSBSDashboardUI.Pages.Dialogs.SimplePopupResult.Yes)
                     {
-                        StorageAction.DiskMarkAsSpare a = new StorageAction.DiskMarkAsSpare(diskTable.Disk.Id);
-                        StorageAction.BaseAction action = a;
+                        StorageAction.BaseAction action = new StorageAction.DiskMarkAsSpare(diskTable.Disk.Id);
                         if (!UIHelper.TheHelper.ApplyAction(ref action))
                         {
                             FailedAction.FailedActionMessage(null);
@@ -179,8 +174,7 @@ namespace IAStorHSBSDashboardUI.Actions
                 {
                     // There is no confirmation here, unlike ClearAndResetDisk, even though both
                     // send DiskReset.
-                    StorageAction.DiskReset a = new StorageAction.DiskReset(diskTable.Disk.Id);
-                    StorageAction.BaseAction action = a;
+                    StorageAction.BaseAction action = new StorageAction.DiskReset(diskTable.Disk.Id);
                     if (!UIHelper.TheHelper.ApplyAction(ref action))
                     {
                         FailedAction.FailedActionMessage(null);
@@ -231,8 +225,7 @@ namespace IAStorHSBSDashboardUI.Actions
                 {
                     // The action targets the volume's Id, so it does not matter which disk of the
                     // array was clicked.
-                    StorageAction.VolumeIrrtToggleMountPartner a = new StorageAction.VolumeIrrtToggleMountPartner(recoveryVolume.Volume.Id);
-                    StorageAction.BaseAction action = a;
+                    StorageAction.BaseAction action = new StorageAction.VolumeIrrtToggleMountPartner(recoveryVolume.Volume.Id);
                     if (!UIHelper.TheHelper.ApplyAction(ref action))
                     {
                         FailedAction.FailedActionMessage(null);

@@ -20,9 +20,7 @@ namespace IAStorHSBSDashboardUI.Actions
     {
       // The rescan runs under a progress dialog. A false result, meaning the action failed, shows
       // the generic failure message.
-      bool ret = ProgressDialog.ShowDialog(L10N.IAStorUI.U_9_5_250, new StorageAction.SystemRescan());
-
-      if (!ret)
+      if (!ProgressDialog.ShowDialog(L10N.IAStorUI.U_9_5_250, new StorageAction.SystemRescan()))
       {
         // Show action failed message
         FailedAction.FailedActionMessage();

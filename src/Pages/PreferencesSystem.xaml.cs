@@ -104,8 +104,7 @@ namespace IAStorHSBSDashboardUI.Pages
             // bound as DataContext, so it is queued to the UI thread.
             if (e.User.Equals(WindowsIdentity.GetCurrent().Name))
             {
-                naiSettingCallback dele = new naiSettingCallback(naiSettingChange);
-                Dispatcher.BeginInvoke(DispatcherPriority.Normal, dele);
+                Dispatcher.BeginInvoke(DispatcherPriority.Normal, new naiSettingCallback(naiSettingChange));
             }
 
         }

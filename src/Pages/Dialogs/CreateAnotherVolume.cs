@@ -177,10 +177,8 @@ namespace IAStorHSBSDashboardUI.Pages.Dialogs
     /// <param name="result"></param>
     private void ValidateVolumeName(string value, ValidateResult result)
     {
-      string ret = null;
-
       // A null or empty message from the shared validator means the name is accepted.
-      ret = UIVolumeTable.ValidateVolumeName(value, null);
+      string ret = UIVolumeTable.ValidateVolumeName(value, null);
 
       if (!String.IsNullOrEmpty(ret))
       {

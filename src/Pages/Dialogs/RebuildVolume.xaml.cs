@@ -66,11 +66,9 @@ namespace IAStorHSBSDashboardUI.Pages.Dialogs
         {
             // selectedDisk is set only in RadioButton_Checked, and this button starts disabled, so
             // a disk has been chosen before this runs.
-            VolumeRebuild vr = new VolumeRebuild(volume.Volume.Id, selectedDisk.Disk.Id);
             // ApplyAction needs a variable of type BaseAction for its ref parameter.
-            BaseAction action = vr;
-            IAStorUIHelper.UIHelper uih = IAStorUIHelper.UIHelper.TheHelper;
-            if (!uih.ApplyAction(ref action))
+            BaseAction action = new VolumeRebuild(volume.Volume.Id, selectedDisk.Disk.Id);
+            if (!IAStorUIHelper.UIHelper.TheHelper.ApplyAction(ref action))
             {   
                IAStorHSBSDashboardUI.Actions.FailedAction.FailedActionMessage();
             }

@@ -51,13 +51,10 @@ namespace IAStorHSBSDashboardUI.Pages.Dialogs
         /// <param name="e">Event data</param>
         private void UnlockButton_Click(Object sender, RoutedEventArgs e)
         {
-            DiskUnlock action = new DiskUnlock(disk.Disk.Id, Password.Password);
-
-            // ApplyAction takes a BaseAction by ref, so the derived variable cannot be passed
-            // directly. The failure code is read back from tempAction.
-            BaseAction tempAction = action;
+            // ApplyAction takes a BaseAction by ref; the failure code is read back from it.
+            BaseAction action = new DiskUnlock(disk.Disk.Id, Password.Password);
             // Apply the action resolve action error
-            if (!IAStorUIHelper.UIHelper.TheHelper.ApplyAction(ref tempAction))
+            if (!IAStorUIHelper.UIHelper.TheHelper.ApplyAction(ref action))
             {
                 // After any failure, Unlock stays disabled until the password is edited, and Enter
                 // triggers Cancel instead.
@@ -65,7 +62,7 @@ namespace IAStorHSBSDashboardUI.Pages.Dialogs
                 UnlockButton.IsDefault = false;
                 CancelButton.IsDefault = true;
                 //Response if Max Attempts
-                if (tempAction.Error == IAStorUtil.StorageAction.SdiError.LockoutRejection)
+                if (action.Error == IAStorUtil.StorageAction.SdiError.LockoutRejection)
                 {
                     // On lockout the bad-password message stays hidden, and the password box is
                     // disabled for the rest of the dialog.
