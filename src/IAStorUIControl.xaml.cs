@@ -234,14 +234,14 @@ namespace IAStorHSBSDashboardUI
             {
                 if (e.Uri != null)
                 {
-                    string a = e.Uri.ToString();
-                    if (a != null)
+                    string uri = e.Uri.ToString();
+                    if (uri != null)
                     {
-                        foreach (MainMenuItem i in MainMenu.Items)
+                        foreach (MainMenuItem item in MainMenu.Items)
                         {
                             // The match is a substring test against each item's PageSource, so one
                             // URI can match, and select, more than one menu item.
-                            if (i.PageSource.Contains(a))
+                            if (item.PageSource.Contains(uri))
                             {
                                 // The Create page opens only after the Create menu command has set
                                 // CreatePageOk; any other navigation to it is cancelled.
@@ -260,7 +260,7 @@ namespace IAStorHSBSDashboardUI
                                     // get rid of any others
                                     IntelVisualDesign.MainMenuHelpers.
                                         UnselectAllMenuItems(MainMenu);
-                                    i.IsCurrent = true; // select this one
+                                    item.IsCurrent = true; // select this one
                                     SelectedPageContent.Focus();
                                 }
                             }
@@ -430,12 +430,12 @@ namespace IAStorHSBSDashboardUI
 
         public bool CreatePageOk
         {
-            get { return createpageok; }
-            set { createpageok = value; }
+            get { return createPageOk; }
+            set { createPageOk = value; }
         }
 
         private const int serviceStartTimeout = 30;
         private string preferenceFile = "MainWindowSettings.xml";
-        private bool createpageok = false;
+        private bool createPageOk = false;
     }
 }

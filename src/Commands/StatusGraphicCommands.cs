@@ -12,10 +12,10 @@ namespace IAStorHSBSDashboardUI.Commands
     private StatusGraphicCommands() { }
 
     // Create the item click command.
-    static RoutedCommand mItemClickCmd = new RoutedCommand();
+    static RoutedCommand itemClickCmd = new RoutedCommand();
     public static RoutedCommand ItemClickCmd
     {
-      get { return mItemClickCmd; }
+      get { return itemClickCmd; }
     }
   }
 }

@@ -5,8 +5,6 @@ using System.Security.Principal;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using System.Windows.Controls.Primitives;
-using System.Windows.Input;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;

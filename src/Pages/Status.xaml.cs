@@ -116,14 +116,14 @@ namespace IAStorHSBSDashboardUI.Pages
             // Without arguments nothing happens, not even navigation.
             if (e != null)
             {
-                BaseUITable obj = e.Parameter as BaseUITable;
-                if (obj != null)
+                BaseUITable item = e.Parameter as BaseUITable;
+                if (item != null)
                 {
                     // The selected item is marked current before navigating so the Manage page
                     // opens on it; a parameter that is not a BaseUITable still navigates, with
                     // nothing marked.
                     StatusGraphicHelpers.UnselectAllItems(StatusGraphic);
-                    obj.IsCurrent = true;
+                    item.IsCurrent = true;
                 }
 
                 this.NavigationService.Navigate(new Uri("pack://application:,,,/Intel.RST.HSBS.Dashboard;component/Pages/Manage.xaml"));

@@ -1,5 +1,5 @@
 // Stand-in for the IAStorUtil library: the tables that describe the storage system of the
-// storage service stand-in (see StorageService.cs). They are read from and written to StorageSystem.xml.
+// storage service stand-in (see Remoting.cs). They are read from and written to StorageSystem.xml.
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using IAStorUtil.StorageAction;

@@ -86,11 +86,11 @@ namespace IAStorHSBSDashboardUI.Pages.Dialogs
 
     private void SelectFirstRadio()
     {
-      Visual obj = this.VolumeTypeList.ItemContainerGenerator.ContainerFromIndex(0) as Visual;
+      Visual container = this.VolumeTypeList.ItemContainerGenerator.ContainerFromIndex(0) as Visual;
 
-      if (obj != null)
+      if (container != null)
       {
-        RadioButton button = ItemsControlHelpers.FindChildByName(obj, "VolumeTypeRadio") as RadioButton;
+        RadioButton button = ItemsControlHelpers.FindChildByName(container, "VolumeTypeRadio") as RadioButton;
         if (button != null)
         {
           button.IsChecked = true;
